@@ -97,7 +97,6 @@ namespace UnityEngine
         public GameObject gameObject { get { return owner; } }
         public Transform transform { get { return owner.transform; } }
         public new string name { get { return owner.name; } }
-        public string tag { get { return owner.tag; } }
 
         public T GetComponent<T>()
         {
