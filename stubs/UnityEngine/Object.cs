@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's object model, not the engine: GameObject, Component, Transform and
-// MonoBehaviour, with only what the game's scripts, example/ and tests/ call. EngineHost runs them.
+// MonoBehaviour, with only what the game's scripts and example/ call. EngineHost runs them.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -36,10 +36,6 @@ namespace UnityEngine
             this.name = name;
             Attach(types.Contains(typeof(RectTransform)) ? new RectTransform() : new Transform());
             EngineHost.scene.Add(this);
-            foreach (Type type in types.Where(t => !typeof(Transform).IsAssignableFrom(t)))
-            {
-                AddComponent(type);
-            }
         }
 
         public Transform transform { get { return (Transform)components[0]; } }
@@ -96,7 +92,6 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return owner; } }
         public Transform transform { get { return owner.transform; } }
-        public new string name { get { return owner.name; } }
 
         public T GetComponent<T>()
         {

@@ -1,5 +1,5 @@
-// Stand-in for the ad network's banner client, not the ad network: it keeps its state, raises its
-// events, prints a line when the banner appears or goes, and contacts nothing.
+// Stand-in for the ad network's banner client, not the ad network: it keeps its state, prints a line
+// when the banner appears or goes, and contacts nothing.
 using GoogleMobileAds.Api;
 using System;
 
@@ -13,25 +13,19 @@ namespace GoogleMobileAds.Common
 		public event EventHandler<EventArgs> OnAdClosed;
 		public event EventHandler<EventArgs> OnAdLeavingApplication;
 
-		private bool mCreated, mLoaded, mShown;
+		private bool mLoaded, mShown;
 
 		public void CreateBannerView(string adUnitId, AdSize adSize, AdPosition position)
 		{
-			mCreated = true;
 		}
 
 		public void CreateBannerView(string adUnitId, AdSize adSize, int x, int y)
 		{
-			mCreated = true;
 		}
 
 		public void LoadAd(AdRequest request)
 		{
-			if (mCreated)
-			{
-				mLoaded = true;
-				OnAdLoaded?.Invoke(this, EventArgs.Empty);
-			}
+			mLoaded = true;
 		}
 
 		public void ShowBannerView()
@@ -54,8 +48,6 @@ namespace GoogleMobileAds.Common
 
 		public void DestroyBannerView()
 		{
-			HideBannerView();
-			mCreated = mLoaded = false;
 		}
 	}
 }

@@ -1,5 +1,5 @@
-// Stand-in for the ad network's interstitial client, not the ad network: it keeps its state, raises its
-// events, prints a line when the ad appears and goes, and contacts nothing.
+// Stand-in for the ad network's interstitial client, not the ad network: it keeps its state, prints a
+// line when the ad appears and goes, and contacts nothing.
 using GoogleMobileAds.Api;
 using System;
 
@@ -13,20 +13,15 @@ namespace GoogleMobileAds.Common
 		public event EventHandler<EventArgs> OnAdClosed;
 		public event EventHandler<EventArgs> OnAdLeavingApplication;
 
-		private bool mCreated, mLoaded;
+		private bool mLoaded;
 
 		public void CreateInterstitialAd(string adUnitId)
 		{
-			mCreated = true;
 		}
 
 		public void LoadAd(AdRequest request)
 		{
-			if (mCreated)
-			{
-				mLoaded = true;
-				OnAdLoaded?.Invoke(this, EventArgs.Empty);
-			}
+			mLoaded = true;
 		}
 
 		public bool IsLoaded()
@@ -37,19 +32,13 @@ namespace GoogleMobileAds.Common
 		/// <summary>The ad opens and is closed at once; it must be loaded again before the next showing.</summary>
 		public void ShowInterstitial()
 		{
-			if (mLoaded)
-			{
-				mLoaded = false;
-				OnAdOpening?.Invoke(this, EventArgs.Empty);
-				Console.WriteLine("[ads] interstitial shown");
-				Console.WriteLine("[ads] interstitial closed");
-				OnAdClosed?.Invoke(this, EventArgs.Empty);
-			}
+			mLoaded = false;
+			Console.WriteLine("[ads] interstitial shown");
+			Console.WriteLine("[ads] interstitial closed");
 		}
 
 		public void DestroyInterstitial()
 		{
-			mCreated = mLoaded = false;
 		}
 	}
 }
