@@ -35,7 +35,7 @@ public static class Scene
         Add<CheckExitButtonClicked>(camera);
         ComObj comObj = Add<ComObj>(Obj("ComObj"));
         Add<AdmobManager>(Obj("AdmobManager"));
-        Add<GoogleServices>(Obj("GoogleServices"));
+        GoogleServices services = Add<GoogleServices>(Obj("GoogleServices"));
         Add<InAppPurchaseManager>(Obj("InAppPurchaseManager"));
 
         Wall("TopCollider", 2.8125f, 10.4f, 7.625f, 1);
@@ -65,7 +65,7 @@ public static class Scene
         Add<LoadingAnimation>(loading, "loadingText", Label(loading, "Text", "Loading ..."));
 
         var pause = new Sprite { name = "Pause" };
-        GameObject[] canvases = BuildCanvases(pause);
+        GameObject[] canvases = BuildCanvases(pause, services);
         Set(comObj, "mMainMenuCanvas", canvases[0]);
         Set(comObj, "mGameCanvas", canvases[1]);
         Set(comObj, "mGameOverCanvas", canvases[2]);
@@ -135,7 +135,7 @@ public static class Scene
     }
 
     /// <summary>The canvases in ComObj's order: MainMenu, Game, GameOver, Coins, BuyArrows, BuyThemes, BuyCoins, QuitGame, RateUs, PrePlay, Leaderboards.</summary>
-    private static GameObject[] BuildCanvases(Sprite pause)
+    private static GameObject[] BuildCanvases(Sprite pause, GoogleServices services)
     {
         GameObject menu = Canvas("MainMenuCanvas", true);
         GameObject game = Canvas("GameCanvas", false);
@@ -242,7 +242,8 @@ public static class Scene
 
         var boardsManager = Add<LeaderboardsCanvasManager>(boards);
         Set(boardsManager, "mBestScore", Label(boards, "Best", ""), "mOverallScore", Label(boards, "Overall", ""),
-            "mCheckYourFriendsButton", Button(boards, "Friends", null), "mAchivementsButton", Button(boards, "Achievements", null));
+            "mCheckYourFriendsButton", Button(boards, "Friends", services.ShowLeaderboard),
+            "mAchivementsButton", Button(boards, "Achievements", services.ShowAchievements));
         Button(boards, "Back", boardsManager.BackToMainMenu);
 
         return new[] { menu, game, over, coins, arrows, themes, buyCoins, quit, rate, prePlay, boards };

@@ -39,6 +39,16 @@ public class GoogleServices : MonoBehaviour
         Social.ReportScore(score, LEADERBOARD_BEST_SCORE, success => { });
     }
 
+    public void ShowLeaderboard()
+    {
+        Social.ShowLeaderboardUI();
+    }
+
+    public void ShowAchievements()
+    {
+        Social.ShowAchievementsUI();
+    }
+
     /// <summary>Thresholds of a single game's score: 100, 500, 1000, 2000 and 5000.</summary>
     public void UnlockAchievement(int score)
     {

@@ -303,6 +303,8 @@ public class JobTests : GameTest
         DataStorage.SetOverallScore(1200);
         Do("press Leaderboards");
         Assert.StartsWith("CoinsCanvas\n  Coins: 0 \n  [AddCoins]\nLeaderboardsCanvas\n  Best: 2 5 0 \n  Overall: 1 2 0 0 \n  [Friends]\n  [Achievements]\n  [Back]\n", Screen);
+        Do("press Friends", "press Achievements");
+        Assert.Contains("[social] leaderboard shown\n[social] achievements shown\n", Log.ToString());
         Do("press Back");
         Assert.StartsWith("MainMenuCanvas\n", Screen);
     }

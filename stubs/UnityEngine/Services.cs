@@ -23,6 +23,16 @@ namespace UnityEngine
             Console.WriteLine("[social] achievement " + achievement + " at " + progress + " %");
             callback(localUser.authenticated);
         }
+
+        public static void ShowLeaderboardUI()
+        {
+            Console.WriteLine("[social] leaderboard shown");
+        }
+
+        public static void ShowAchievementsUI()
+        {
+            Console.WriteLine("[social] achievements shown");
+        }
     }
 }
 
