@@ -219,6 +219,8 @@ public static class Scene
         Button(arrows, "Themes", arrowsManager.OpenThemesCanvas);
         Button(arrows, "Back", arrowsManager.BackToMenuCanvas);
         Set(arrowsManager, "mBuyArrowButtons", arrowButtons, "mArrowSpeedValue", Label(arrows, "SpeedValue", ""), "mUpgradeButton", upgrade);
+        // No script drives the themes screen: its Back button's onClick switches the canvases itself.
+        Button(themes, "Back", () => { themes.SetActive(false); arrows.SetActive(true); });
 
         var buyCoinsManager = Add<BuyCoinsCanvasManager>(buyCoins);
         foreach (int amount in new[] { 1000, 2500, 5000 })

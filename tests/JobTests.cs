@@ -254,6 +254,8 @@ public class JobTests : GameTest
         Do("press Themes");
         Assert.StartsWith("CoinsCanvas\n", Screen);
         Assert.Contains("BuyThemesCanvas\n", Screen);
+        Do("press Back");
+        Assert.Contains("BuyArrowsCanvas\n  [one] 655x220\n", Screen);
     }
 
     [Fact]
