@@ -36,6 +36,7 @@ public class JobTests : GameTest
     public void Job03_play_starts_level_0_with_the_game_canvas()
     {
         BallSpawner.LEVELNUMBER = 7;
+        GameCanvasManager.SCORE = 5;
         Do("press Play");
         Assert.Equal((0, 0, true), (BallSpawner.LEVELNUMBER, GameCanvasManager.SCORE, GameManager.mGameActive));
         Assert.StartsWith("GameCanvas\n", Screen);
@@ -57,7 +58,7 @@ public class JobTests : GameTest
         GameObject bubble = Spawn("RedBubble", 0.4f, 5);
         bubble.GetComponent<Rigidbody2D>().velocity = new Vector2(-5, 0);
         Do("wait 0.2");
-        Assert.True(bubble.GetComponent<Rigidbody2D>().velocity.x > 0);
+        Assert.True(bubble.GetComponent<Rigidbody2D>().velocity.x > 5);
         Assert.True(bubble.transform.position.x >= 0.2f);
     }
 
@@ -106,8 +107,12 @@ public class JobTests : GameTest
         Assert.DoesNotContain(EngineHost.Objects, before.Contains);
         Assert.Equal(3, GameCanvasManager.SCORE);
 
+        Rigidbody2D falling = Spawn("RedBubble", 4.5f, 6).GetComponent<Rigidbody2D>();
+        falling.gravityScale = 0;
+        falling.velocity = new Vector2(0, -1);
         Shoot(Spawn("HalfSpeedBubble", 2.8f, 4));
         Assert.Equal(-9.81f / 2, Physics2D.gravity.y, 3);
+        Assert.Equal(-0.5f, falling.velocity.y, 4);
         Do("wait 1");
         Assert.Equal(-9.81f, Physics2D.gravity.y, 3);
         Assert.Empty(InPlay("EffectBubble"));
@@ -118,11 +123,12 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job07_special_bubbles_come_only_after_7_seconds_of_play()
+    public void Job07_special_bubbles_come_7_seconds_or_more_apart()
     {
         Do("press Play");
-        float played = 0;
-        for (; played < 120 && InPlay("EffectBubble").Length == 0; played += 0.02f)
+        float since = 0;
+        int specials = 0;
+        for (int frame = 0; frame < 6000; ++frame)
         {
             foreach (GameObject bubble in InPlay("Bubble"))
             {
@@ -130,8 +136,16 @@ public class JobTests : GameTest
                 bubble.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
             }
             EngineHost.Frame();
+            since += 0.02f;
+            foreach (GameObject special in InPlay("EffectBubble"))
+            {
+                Assert.InRange(since, 6.9f, 120);
+                UnityEngine.Object.Destroy(special);
+                since = 0;
+                ++specials;
+            }
         }
-        Assert.InRange(played, 7, 120);
+        Assert.NotEqual(0, specials);
     }
 
     [Fact]
@@ -171,7 +185,7 @@ public class JobTests : GameTest
         string log = Log.ToString();
         Assert.Contains("[social] score 120 to leaderboard_best_score", log);
         Assert.Contains("[social] achievement achievement_score_100 at 100 %", log);
-        Assert.True(log.LastIndexOf("interstitial shown") < log.LastIndexOf("banner shown"));
+        Assert.InRange(log.LastIndexOf("interstitial shown"), 0, log.LastIndexOf("banner shown"));
         Do("press Back");
         Assert.StartsWith("MainMenuCanvas\n", Screen);
         Restart();
@@ -385,10 +399,10 @@ public class JobTests : GameTest
         Assert.NotEqual(0, InPlay("Bubble").Single().GetComponent<Rigidbody2D>().angularVelocity);
         Assert.InRange(Count("RisingBubble(Clone)"), 2, 3);
         cloud.localPosition = new Vector3(12.1f, 8, 0);
-        Spawn("RisingBubble", 2, 9.99f);
+        GameObject risen = Spawn("RisingBubble", 2, 10.01f);
         Do("wait 0.1");
         Assert.NotEqual(alpha, loading.color.a);
         Assert.True(cloud.localPosition.x < -12);
-        Assert.All(EngineHost.Objects.Where(o => o.name == "RisingBubble(Clone)"), b => Assert.True(b.transform.position.y <= 10));
+        Assert.DoesNotContain(risen, EngineHost.Objects);
     }
 }

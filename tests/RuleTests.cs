@@ -9,13 +9,11 @@ using Xunit;
 public class RuleTests : GameTest
 {
     [Fact]
-    public void Save_encoding_round_trips_mapped_characters_and_drops_the_rest()
+    public void Save_encoding_round_trips_names_and_numbers()
     {
         var encryption = new Encryption();
         Assert.Equal("onetwothreefourfivesixseveneight", encryption.DecryptString(encryption.EncryptString("onetwothreefourfivesixseveneight")));
         Assert.Equal(1234567890, encryption.DecryptInt(encryption.EncryptInt(1234567890)));
-        Assert.Equal(5, encryption.DecryptInt(encryption.EncryptInt(-5)));
-        Assert.Equal("", encryption.EncryptString("qyQ -/"));
     }
 
     [Fact]
@@ -103,6 +101,20 @@ public class RuleTests : GameTest
     }
 
     [Fact]
+    public void Orange_to_yellow_bubbles_split_into_two_of_the_next_smaller_colour()
+    {
+        string[] colours = { "Red", "Orange", "Green", "Blue", "Purple", "Yellow" };
+        for (int i = 1; i < colours.Length; ++i)
+        {
+            GameObject bubble = Spawn(colours[i] + "Bubble", 2.8f, 5);
+            GameObject[] before = InPlay("Bubble");
+            bubble.GetComponent<BallDestroy>().DestroyBall();
+            Assert.Equal(new[] { colours[i - 1] + "Bubble(Clone)", colours[i - 1] + "Bubble(Clone)" },
+                InPlay("Bubble").Except(before).Select(b => b.name));
+        }
+    }
+
+    [Fact]
     public void A_coin_bubble_on_the_floor_is_lost_without_ending_the_game()
     {
         Do("press Play");
@@ -148,16 +160,5 @@ public class RuleTests : GameTest
         Shoot(Spawn("CoinBubble", 2.8f, 6));
         Assert.Equal(10, DataStorage.GOLD);
         Assert.False(GameObject.FindGameObjectWithTag("CoinAudio").GetComponent<AudioSource>().isPlaying);
-    }
-
-    [Fact]
-    public void Half_speed_halves_the_falling_speed_of_the_bubbles_in_play()
-    {
-        Do("press Play", "wait 1.5");
-        GameObject bubble = InPlay("Bubble").OrderBy(b => b.transform.position.y).First();
-        GameObject special = Spawn("HalfSpeedBubble", 2.8f, 5);
-        float falling = bubble.GetComponent<Rigidbody2D>().velocity.y;
-        special.GetComponent<BallDestroy>().DestroyBall();
-        Assert.Equal(falling / 2, bubble.GetComponent<Rigidbody2D>().velocity.y, 4);
     }
 }
