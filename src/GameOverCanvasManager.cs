@@ -132,24 +132,35 @@ GoogleServices.Instance.UploadScore(mCurrentScore);
 		screenTexture.ReadPixels(new Rect(0, 0, Screen.width,Screen.height), 0, 0);
 		screenTexture.Apply();
 		byte[] dataToSave = screenTexture.EncodeToPNG();
+		Destroy(screenTexture);
 		// The file name has a timestamp to the second, so two shares in the same second write the
 		// same file.
 		string destination = System.IO.Path.Combine(Application.persistentDataPath, System.DateTime.Now.ToString("yyyy-MM-dd-HHmmss") + ".png");
 		System.IO.File.WriteAllBytes(destination, dataToSave);
-		// The share sheet opens only on device; in the editor the PNG is just saved.
+		// The share sheet opens only on device; in the editor the PNG is just saved. On device the
+		// PNG goes out as a content URI of the FileProvider in Plugins/Android/ShareProvider.androidlib.
 		if (!Application.isEditor)
 		{
-			AndroidJavaClass intentClass = new AndroidJavaClass("android.content.Intent");
-			AndroidJavaObject intentObject = new AndroidJavaObject("android.content.Intent");
-			intentObject.Call<AndroidJavaObject >("setAction", intentClass.GetStatic<string>("ACTION_SEND"));
-			AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
-			AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("parse","file://" + destination);
-			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);
-			intentObject.Call<AndroidJavaObject>("setType","image/jpeg");
-			AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-			AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
-			AndroidJavaObject chooser = intentClass.CallStatic<AndroidJavaObject>("createChooser", intentObject, "Share?");
-			currentActivity.Call("startActivity", chooser);
+			try
+			{
+				AndroidJavaClass intentClass = new AndroidJavaClass("android.content.Intent");
+				AndroidJavaObject intentObject = new AndroidJavaObject("android.content.Intent");
+				intentObject.Call<AndroidJavaObject >("setAction", intentClass.GetStatic<string>("ACTION_SEND"));
+				AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+				AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
+				AndroidJavaClass uriClass = new AndroidJavaClass("androidx.core.content.FileProvider");
+				AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("getUriForFile", currentActivity, currentActivity.Call<string>("getPackageName") + ".share", new AndroidJavaObject("java.io.File", destination));
+				intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);
+				intentObject.Call<AndroidJavaObject>("setType","image/png");
+				intentObject.Call<AndroidJavaObject>("addFlags", intentClass.GetStatic<int>("FLAG_GRANT_READ_URI_PERMISSION"));
+				AndroidJavaObject chooser = intentClass.CallStatic<AndroidJavaObject>("createChooser", intentObject, "Share?");
+				currentActivity.Call("startActivity", chooser);
+			}
+			catch (System.Exception e)
+			{
+				// A failed share is logged; the hidden UI, the banner and the flag come back below.
+				Debug.LogException(e);
+			}
 		}
 		mOffScreenShot[0].SetActive(false);
 		mOffScreenShot[1].SetActive(true);
