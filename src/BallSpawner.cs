@@ -136,7 +136,7 @@ public class BallSpawner : MonoBehaviour {
 
         GameObject ball = mLevelBubbles[mSpawnedBubbles];
 
-        float ballHalfRadius = ball.GetComponent<CircleCollider2D>().bounds.size.x / 2;
+        float ballHalfRadius = ball.GetComponent<CircleCollider2D>().radius * ball.transform.localScale.x;
 
         // Random x keeps the whole ball between 0.5 and 5.125, spawned above view at y = 11.
         Vector2 spawnPos = new Vector2( UnityEngine.Random.Range(

@@ -32,7 +32,7 @@ public class EffectBallsSpawner : MonoBehaviour {
 
         GameObject spawnThis = mEffectBalls[Random.Range(0, mEffectBalls.Length)];
 
-        float halfRadius = spawnThis.GetComponent<CircleCollider2D>().bounds.size.x / 2;
+        float halfRadius = spawnThis.GetComponent<CircleCollider2D>().radius * spawnThis.transform.localScale.x;
 
         // Wider x range than coloured bubbles: 0.1 to 5.525 minus the radius.
         Vector2 spawnPos = new Vector2( UnityEngine.Random.Range(
