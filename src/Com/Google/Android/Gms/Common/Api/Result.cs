@@ -6,11 +6,11 @@ namespace Com.Google.Android.Gms.Common.Api
 	/// </summary>
 	public interface Result
 	{
-		global::Com.Google.Android.Gms.Common.Api.Status getStatus();
+		Status getStatus();
 	}
 	
-	public interface ResultCallback<R> where R : global::Com.Google.Android.Gms.Common.Api.Result
+	public interface ResultCallback<R> where R : Result
 	{
-		void onResult(R arg_Result_1);
+		void onResult(R result);
 	}
 }

@@ -1,3 +1,5 @@
+using Com.Google.Android.Gms.Common.Api;
+
 namespace Com.Google.Android.Gms.Games.Stats
 {
 	/// <summary>
@@ -33,11 +35,11 @@ namespace Com.Google.Android.Gms.Games.Stats
 		/// Starts an asynchronous stats load. The result arrives through the returned
 		/// PendingResult.
 		/// </summary>
-		global::Com.Google.Android.Gms.Common.Api.PendingResult<Com.Google.Android.Gms.Games.Stats.Stats_LoadPlayerStatsResultObject> loadPlayerStats(global::Com.Google.Android.Gms.Common.Api.GoogleApiClient arg_GoogleApiClient_1, bool arg_bool_2);
+		PendingResult<Stats_LoadPlayerStatsResultObject> loadPlayerStats(GoogleApiClient apiClient, bool forceReload);
 	}
 	
-	public interface Stats_LoadPlayerStatsResult : global::Com.Google.Android.Gms.Common.Api.Result
+	public interface Stats_LoadPlayerStatsResult : Result
 	{
-		global::Com.Google.Android.Gms.Games.Stats.PlayerStats getPlayerStats();
+		PlayerStats getPlayerStats();
 	}
 }
