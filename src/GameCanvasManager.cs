@@ -22,16 +22,16 @@ public class GameCanvasManager : MonoBehaviour
     {
         // Each digit gets a trailing space, so 42 becomes "4 2 " and a negative score spaces its
         // minus sign too.
-        string essay = SCORE.ToString();
-        string space = string.Empty;
+        string score = SCORE.ToString();
+        string spaceOut = string.Empty;
 
-        foreach (char item in essay)
+        foreach (char item in score)
         {
-            space += item;
-            space += " ";
+            spaceOut += item;
+            spaceOut += " ";
         }
 
-        mScoreText.text = space;
+        mScoreText.text = spaceOut;
     }
 
     void OnEnable()

@@ -17,11 +17,11 @@ public class GameManager : MonoBehaviour {
 
         if( mGameActive ) {
 
-            GameObject[] pinkBalls       = GameObject.FindGameObjectsWithTag( "Bubble" );
+            GameObject[] bubbles         = GameObject.FindGameObjectsWithTag( "Bubble" );
             GameObject[] specialBalls    = GameObject.FindGameObjectsWithTag( "EffectBubble" );
             GameObject[] arrows          = GameObject.FindGameObjectsWithTag( "Arrow" );
 
-            foreach ( GameObject ball in pinkBalls ) {
+            foreach ( GameObject ball in bubbles ) {
 
                 Destroy( ball );
             }
