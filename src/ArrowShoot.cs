@@ -113,8 +113,8 @@ public class ArrowShoot : MonoBehaviour {
 
         List<GameObject> arrowsToSpawn = new List<GameObject>();
 
-        // Identity rotation; each loop pass turns the next arrow a further 22.5 degrees clockwise.
-        Quaternion dir = new Quaternion( 0, 0, 0, 1 );
+        // Each loop pass turns the next arrow a further 22.5 degrees clockwise.
+        Quaternion dir = Quaternion.identity;
 
         for( int i = 0; i < 16; ++i ) {
 

@@ -104,7 +104,7 @@ public class MenuCanvasManager : MonoBehaviour
 		{
 			// The remaining time is under 8 hours here, so HH formatting of a tick-based DateTime
 			// does not wrap.
-			mBonusTime.text = "NEXT  REWARD  " + new System.DateTime ((buffer - time).Ticks).ToString ("HH:mm:ss");
+			mBonusTime.text = "NEXT  REWARD  " + new System.DateTime (nextBonus.Ticks).ToString ("HH:mm:ss");
 		}
 		else
 		{
